@@ -123,6 +123,7 @@ namespace UnityEngine {
 		}
 	}
 
+	// No object has a parent here, so local and world positions are one.
 	public class Transform : Component {
 		public Vector3 position, localScale = new Vector3 (1, 1, 1);
 		public Vector3 localPosition { get { return position; } set { position = value; } }
