@@ -14,12 +14,12 @@ public class LoadingScreen1 : MonoBehaviour {
 	void Start () {
 		GameObject.Find("hey").GetComponent<SpriteRenderer>().DOFade(1.0f,1.0f);
 		GameObject.Find ("loading_text").GetComponent<SpriteRenderer>().DOFade (1.0f, 2.0f).SetDelay(0.0f);
-        StartCoroutine(adJump());
+        StartCoroutine(pulseLetters());
         StartCoroutine (waitToLoad ());
 		StartCoroutine (sound());
     }
 	
-	IEnumerator adJump(){
+	IEnumerator pulseLetters(){
 		yield return new WaitForSeconds (0f);
 		// Each letter starts 0.2 seconds after the previous one (1.0 to 1.8), so the pulse ripples
 		// across; loops of -1 never end.
