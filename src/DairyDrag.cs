@@ -29,7 +29,7 @@ public class DairyDrag : MonoBehaviour {
 		game.dragdestroy (gameObject);
 		switch (name) {
 		case "Big_Water_Pipe":
-			if (game.a == 1) {
+			if (game.water_presses == 1) {
 				game.drag (GameObject.Find ("Soap"));
 				game.hand2.SetActive (true);
 			} else {

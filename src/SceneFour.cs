@@ -24,7 +24,7 @@ public class SceneFour : MonoBehaviour {
 	public GameObject cow_collider;
 	public GameObject hand7;
 
-	[HideInInspector] public int a;
+	[HideInInspector] public int water_presses;
 	/// <summary>
 	/// pipes_drag finishes the milking step only when this equals exactly 3.
 	/// </summary>
@@ -34,7 +34,7 @@ public class SceneFour : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	  a = 0;
+	  water_presses = 0;
 		milk = 0;
 		check = false;
 		check_helper = 0;
@@ -81,7 +81,7 @@ public class SceneFour : MonoBehaviour {
 
 		drag (GameObject.Find ("Big_Water_Pipe"));
 
-		a++;
+		water_presses++;
 		print ("a");
 	}
 
